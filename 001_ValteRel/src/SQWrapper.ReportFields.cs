@@ -1,0 +1,84 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Ext;
+
+namespace ValteRel
+{
+    /// <summary>
+    /// Re-wraps the plain Field results from the base collection as ReportField, sharing the same
+    /// underlying object.
+    /// </summary>
+    public class ReportFields : Fields
+    {
+        public ReportFields(Object fields) : base(fields)
+        {
+        }
+        public new ReportField AddItem(string itemName)
+        {
+            return new ReportField(base.AddItem(itemName).UnderlyingItem);
+        }
+        public ReportField AddItem(ReportField Item)
+        {
+            return new ReportField(base.AddItem((Field)Item).UnderlyingItem);
+        }
+        public new ReportField Item(string itemName)
+        {
+            Object o = null;
+            // Dereferencing UnderlyingItem throws if the base lookup returns null, so the null
+            // check below only catches a wrapper that holds null or DBNull.
+            o = base.Item(itemName).UnderlyingItem;
+
+            if (o != null & o != DBNull.Value)
+                return new ReportField(o);
+            else
+                return null;
+        }
+        public new ReportField Item(int index)
+        {
+            Object o = null;
+            o = base.Item(index).UnderlyingItem;
+
+            if (o != null & o != DBNull.Value)
+                return new ReportField(o);
+            else
+                return null;
+        }
+
+        #region dotNetWrapers
+        /// <summary>
+        /// Hides the base indexer so typed access returns ReportField; the same index range rule
+        /// applies.
+        /// </summary>
+        [System.Runtime.CompilerServices.IndexerName("Array")]
+        public new ReportField this[int index] 
+        {
+            get
+            {
+                    // Bounds checking for the array
+                    if (index < 0 || index >= this.Count)
+                    {
+                        throw new System.ArgumentOutOfRangeException();
+                    }
+                    else
+                    {
+                        return this.Item(index);
+                    }
+            }
+        }
+        /// <summary>
+        /// Yields ReportField items, so loops over this collection get the report-specific type.
+        /// </summary>
+        public override IEnumerator GetEnumerator()
+        {
+            int i = 0;
+            while (i < this.Count)
+            {
+                yield return this.Item(i);
+                i++;
+            }
+        }
+        #endregion
+    }
+}
