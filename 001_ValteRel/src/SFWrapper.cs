@@ -161,6 +161,25 @@ namespace ValteRel
     #endregion SQBase level
 
 
+    #region SQItem level
+
+    /// <summary>
+    /// Base class for the items of a collection. Provides access to the underlying COM item.
+    /// </summary>
+    public abstract class SQItem : SQBase
+    {
+        /// <summary>
+        /// Initialises the SQItem object.
+        /// </summary>
+        /// <param name="item">COM item that needs wrapping.</param>
+        protected SQItem(object item)
+            : base(item)
+        { }
+    }
+
+    #endregion SQItem level
+
+
     #region SQCollection level
 
     /// <summary>
