@@ -59,6 +59,8 @@ namespace ValteRel
             _comItem = parameters;
         }
 
+        public Object UnderlyingItem { get { return _comItem; } }
+
         public Parameter AddItem(string Name)
         {
             // With no value given, the parameter is added with an empty string as its value.

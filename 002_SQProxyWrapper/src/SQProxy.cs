@@ -65,7 +65,7 @@ namespace SQProxyWrapper
         public Parameters Parameters
         {
             get { return new Parameters(_sqProxy.Parameters); }
-            set { _sqProxy.Parameters = value; }
+            set { _sqProxy.Parameters = value.UnderlyingItem; }
         }
         public bool ProjectLoaded { get { return _sqProxy.ProjectLoaded; } }
         public int ProxyTimeout

@@ -1,7 +1,13 @@
 // Stand-in for the reporting application's application object, which can't be had here: the
-// project's facts, users and parameters as project.xml gives them. It is not the real product.
+// project's facts, users, parameters and value lists as project.xml gives them, and the plainest
+// working form of its services. It is not the real product.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
+using Microsoft.Win32;
 using sqproxy;
 
 namespace LANRANIA
@@ -32,6 +38,158 @@ namespace LANRANIA
         public int TimeZoneOffset => (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalMinutes;
         public Users Users { get; } = new Users();
         public Parameters Parameters { get; private set; } = new Parameters();
+        public Settings Settings { get; } = new Settings();
+        public int ViewerLicenses { get; private set; }
+
+        private readonly Dictionary<string, object> _customProperties = new Dictionary<string, object>();
+        private string _status = "";
+
+        public Values GetValuesCollection() => new Values();
+
+        /// <summary>
+        /// Records a custom property. Reflection can't see a member added at run time, so it can't
+        /// be read back by name.
+        /// </summary>
+        public void AddProperty(string name) => AddProperty(name, "");
+
+        public void AddProperty(string name, object value) => _customProperties[name] = value;
+
+        public void SetViewerLicenses(int licenses) => ViewerLicenses = licenses;
+
+        /// <summary>A reversible cipher: each character is shifted by the key's characters.</summary>
+        public string Encrypt(string text, string key) => Convert.ToBase64String(Encoding.UTF8.GetBytes(Shift(text, key, 1)));
+
+        public string Decrypt(string text, string key) => Shift(Encoding.UTF8.GetString(Convert.FromBase64String(text)), key, -1);
+
+        private static string Shift(string text, string key, int direction)
+        {
+            if (string.IsNullOrEmpty(key))
+                return text;
+            char[] chars = text.ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
+                chars[i] = (char)((chars[i] + direction * key[i % key.Length]) & 0xFFFF);
+            return new string(chars);
+        }
+
+        public string GetINIValue(string file, string section, string entry) => GetINIValue(file, section, entry, "");
+
+        public string GetINIValue(string file, string section, string entry, string defaultValue)
+        {
+            string path = IniPath(file), current = null, prefix = entry + "=";
+            if (File.Exists(path))
+                foreach (string line in File.ReadAllLines(path).Select(l => l.Trim()))
+                {
+                    if (line.StartsWith("["))
+                        current = line.Trim('[', ']');
+                    else if (current == section && line.StartsWith(prefix))
+                        return line.Substring(prefix.Length);
+                }
+            return defaultValue;
+        }
+
+        public bool SetINIValue(string file, string section, string entry, string value)
+        {
+            string path = IniPath(file);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            List<string> lines = File.Exists(path) ? File.ReadAllLines(path).ToList() : new List<string>();
+            int start = lines.FindIndex(l => l.Trim() == "[" + section + "]");
+            if (start < 0)
+            {
+                lines.Add("[" + section + "]");
+                start = lines.Count - 1;
+            }
+            int end = lines.FindIndex(start + 1, l => l.Trim().StartsWith("["));
+            end = end < 0 ? lines.Count : end;
+            int at = lines.FindIndex(start + 1, end - start - 1, l => l.Trim().StartsWith(entry + "="));
+            if (at < 0)
+                lines.Insert(end, entry + "=" + value);
+            else
+                lines[at] = entry + "=" + value;
+            File.WriteAllLines(path, lines);
+            return true;
+        }
+
+        private string IniPath(string file) => Path.Combine(ApplicationDataDirectory, file);
+
+        public string GetRegistryValue(string name) => GetRegistryValue(name, "", "");
+
+        public string GetRegistryValue(string name, string defaultValue) => GetRegistryValue(name, defaultValue, "");
+
+        public string GetRegistryValue(string name, string defaultValue, string node)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryPath(node)))
+                return key?.GetValue(name) as string ?? defaultValue;
+        }
+
+        public string SetRegistryValue(string name, string value) => SetRegistryValue(name, value, "");
+
+        /// <summary>Stores the value and returns the one it replaced ("" when none).</summary>
+        public string SetRegistryValue(string name, string value, string node)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath(node)))
+            {
+                string old = key.GetValue(name) as string ?? "";
+                key.SetValue(name, value);
+                return old;
+            }
+        }
+
+        private string RegistryPath(string node) =>
+            @"Software\" + ApplicationName + (string.IsNullOrEmpty(node) ? "" : @"\" + node);
+
+        /// <summary>
+        /// Starts the program and returns its exit code; -1 when it can't start, doesn't end within
+        /// the proxy's timeout, or the operation isn't "open".
+        /// </summary>
+        public int Execute(string fileName, string operation, string workingDirectory, string parameters)
+        {
+            if (operation != "" && !string.Equals(operation, "open", StringComparison.OrdinalIgnoreCase))
+                return -1;
+            try
+            {
+                using (Process process = Process.Start(new ProcessStartInfo(fileName, parameters)
+                    { WorkingDirectory = workingDirectory, UseShellExecute = false }))
+                {
+                    int timeout = _proxy != null && _proxy.ProxyTimeout > 0 ? _proxy.ProxyTimeout * 1000 : -1;
+                    return process.WaitForExit(timeout) ? process.ExitCode : -1;
+                }
+            }
+            catch (Exception e)
+            {
+                ShowErrorMessage(e.Message);
+                return -1;
+            }
+        }
+
+        /// <summary>There is nobody to ask: logs the prompt and returns the default.</summary>
+        public string PromptUserForValue(string prompt) => PromptUserForValue(prompt, "", "");
+
+        public string PromptUserForValue(string prompt, string caption) => PromptUserForValue(prompt, caption, "");
+
+        public string PromptUserForValue(string prompt, string caption, string defaultValue)
+        {
+            Log("Prompt: " + prompt);
+            return defaultValue;
+        }
+
+        /// <summary>There is no screen: the message goes to standard error and the log.</summary>
+        public void ShowErrorMessage(string message)
+        {
+            ErrorMessage = message;
+            Console.Error.WriteLine(message);
+            Log("Error: " + message);
+        }
+
+        /// <summary>Logs the status and returns the one shown before.</summary>
+        public string ShowStatus(string message)
+        {
+            string before = _status;
+            _status = message;
+            Log("Status: " + message);
+            return before;
+        }
+
+        public void UpdateProgressBar(int percentage) => Log(percentage + "%");
 
         internal void SetParameters(Parameters parameters)
         {
@@ -113,6 +271,45 @@ namespace LANRANIA
         public Parameter AddItem(string name, object value)
         {
             return Add(new Parameter { Name = name, Value = value });
+        }
+    }
+
+    public class Settings : SQObject
+    {
+        public string Company { get; set; }
+        public string Contact { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string City { get; set; }
+        public string Region { get; set; }
+        public string PostalCode { get; set; }
+        public string Country { get; set; }
+        public string Phone { get; set; }
+        public string Fax { get; set; }
+        public string Email { get; set; }
+    }
+
+    public class ValueItem : SQObject
+    {
+        internal string Key { get; set; }
+        public object Value { get; set; }
+        public override string ToString() => Convert.ToString(Value);
+    }
+
+    public class Values : SQItems<ValueItem>
+    {
+        public Values() : base("Key") { }
+
+        public ValueItem Add(string key, object value) => Add(new ValueItem { Key = key, Value = value });
+
+        public override object AddItem(string value) => Add("", value);
+
+        internal Values Copy()
+        {
+            Values copy = new Values();
+            foreach (ValueItem item in List)
+                copy.Add(item.Key, item.Value);
+            return copy;
         }
     }
 }

@@ -60,7 +60,7 @@ namespace LANRANIA
 
         public T Item(string name) => List.Find(i => NameOf(i) == name);
 
-        public object AddItem(string name)
+        public virtual object AddItem(string name)
         {
             if (Item(name) != null)
                 return -1;
