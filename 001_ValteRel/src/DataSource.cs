@@ -283,9 +283,7 @@ namespace ValteRel
 			}
 			set
 			{
-				// The getter reads "UserName" while the setter writes "Username"; the lookup by
-				// name must accept both spellings for this pair to round-trip.
-				ReflectionService.SetProperty( _comItem, "Username", value );
+				ReflectionService.SetProperty( _comItem, "UserName", value );
 			}
 		}
 

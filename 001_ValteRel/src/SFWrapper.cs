@@ -1036,11 +1036,10 @@ namespace ValteRel
         /// </remarks>
         public DataSource CurrentDataSource
         {
-            // The getter wraps the COM value. The setter below assigns the DataSource wrapper
-            // itself, not its UnderlyingItem, so the COM side receives a .NET object rather than
-            // the object the getter returned.
+            // The getter wraps the COM value. The setter hands over the DataSource's UnderlyingItem,
+            // the same object the getter returns.
             get { return new DataSource(ReflectionService.GetProperty(_comItem, "CurrentDataSource")); }
-            set { ReflectionService.SetProperty(_comItem, "CurrentDataSource", value); }
+            set { ReflectionService.SetProperty(_comItem, "CurrentDataSource", value.UnderlyingItem); }
         }
 
         /// <summary>

@@ -39,6 +39,7 @@ namespace LANRANIA
         public Users Users { get; } = new Users();
         public Parameters Parameters { get; private set; } = new Parameters();
         public Settings Settings { get; } = new Settings();
+        public DataEngine DataEngine { get; } = new DataEngine();
         public int ViewerLicenses { get; private set; }
 
         private readonly Dictionary<string, object> _customProperties = new Dictionary<string, object>();
@@ -205,9 +206,30 @@ namespace LANRANIA
 
         internal void Log(string line) => _proxy?.Log(line);
 
+        internal bool QuerySplit
+        {
+            get { return DataEngine.QuerySplit; }
+            set { DataEngine.QuerySplit = value; }
+        }
+
+        internal bool OpenMainDataSource(string name)
+        {
+            Database main = DataEngine.Databases.GetMainDatabase();
+            return main != null && main.OpenDataSource(name);
+        }
+
+        /// <summary>The data engine field's Alias where it has one, else the part after the last '.'.</summary>
+        public string GetDataSetFieldName(string fieldName)
+        {
+            string alias = DataEngine.Fields.Item(fieldName)?.Alias;
+            return !string.IsNullOrEmpty(alias) ? alias : fieldName.Substring(fieldName.LastIndexOf('.') + 1);
+        }
+
         /// <summary>Closes the project: the proxy's ProjectLoaded and Ready turn false.</summary>
         public void Shutdown()
         {
+            foreach (Database database in DataEngine.Databases)
+                database.CurrentDataSource?.Disconnect();
             if (_proxy != null)
                 _proxy.ProjectLoaded = _proxy.Ready = false;
         }

@@ -20,6 +20,9 @@ namespace LANRANIA
         public virtual string DotNetWrapperType => GetType().Name;
         public string ErrorMessage { get; set; } = "";
 
+        /// <summary>The list this object is an item of.</summary>
+        internal IList Parent { get; set; }
+
         /// <summary>The application this object belongs to; set by Adopt.</summary>
         internal Application App { get; private set; }
 
@@ -78,6 +81,7 @@ namespace LANRANIA
         internal T Add(T item)
         {
             List.Add(item);
+            item.Parent = List;
             item.Adopt(App);
             return item;
         }

@@ -47,6 +47,8 @@ namespace sqproxy
             app.Loaded();
             if (!string.IsNullOrEmpty(user) && !app.Users.Login(user, password))
                 return Fail(2, string.Format("The user '{0}' could not log in", user));
+            if (!string.IsNullOrEmpty(datasource) && !app.OpenMainDataSource(datasource))
+                return Fail(3, string.Format("The data source '{0}' did not open", datasource));
             if (!string.IsNullOrEmpty(ParametersFile))
                 foreach (string line in File.ReadAllLines(ParametersFile))
                     if (line.Contains("="))
