@@ -25,9 +25,10 @@ namespace ValteRel
         public new ReportField Item(string itemName)
         {
             Object o = null;
-            // Dereferencing UnderlyingItem throws if the base lookup returns null, so the null
-            // check below only catches a wrapper that holds null or DBNull.
-            o = base.Item(itemName).UnderlyingItem;
+            // The base lookup gives null for a missing field, so it is checked before its
+            // UnderlyingItem is read.
+            Field f = base.Item(itemName);
+            o = f == null ? null : f.UnderlyingItem;
 
             if (o != null & o != DBNull.Value)
                 return new ReportField(o);
@@ -37,7 +38,8 @@ namespace ValteRel
         public new ReportField Item(int index)
         {
             Object o = null;
-            o = base.Item(index).UnderlyingItem;
+            Field f = base.Item(index);
+            o = f == null ? null : f.UnderlyingItem;
 
             if (o != null & o != DBNull.Value)
                 return new ReportField(o);

@@ -40,6 +40,12 @@ namespace LANRANIA
         public Parameters Parameters { get; private set; } = new Parameters();
         public Settings Settings { get; } = new Settings();
         public DataEngine DataEngine { get; } = new DataEngine();
+        public ReportEngine ReportEngine { get; } = new ReportEngine();
+
+        /// <summary>The root folder (ID 0); project.xml's Folders and Reports are its own.</summary>
+        internal Folder Root { get; } = new Folder();
+        internal Folders Folders => Root.Folders;
+        internal Reports Reports => Root.Reports;
         public int ViewerLicenses { get; private set; }
 
         private readonly Dictionary<string, object> _customProperties = new Dictionary<string, object>();
@@ -201,6 +207,7 @@ namespace LANRANIA
         /// <summary>Called once project.xml is read.</summary>
         internal void Loaded()
         {
+            Root.NumberAll();
             Adopt(this);
         }
 

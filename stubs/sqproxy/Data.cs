@@ -288,6 +288,8 @@ namespace LANRANIA
             }
         }
 
+        internal bool TakesList => Canonical.Contains("BETWEEN") || Canonical.Contains("ONE OF");
+
         /// <summary>
         /// The SQL for the condition over the given values, with a ? for each value it binds into
         /// bind; with ValueType FIELD or EXPRESSION the values are SQL that stays as given.

@@ -7,12 +7,12 @@ namespace ValteRel.Tests
 {
     public class DataTests
     {
-        internal static string Database(string file) =>
+        internal static string Database(string file, string more = "") =>
             "<DataEngine><Tables><Table Alias='c' OriginalTable='customer'/></Tables>"
             + "<Fields><Field FieldName='customer.city' Alias='Town' OutputType='C'/><Field FieldName='customer.name'/></Fields>"
             + "<Databases><Database DatabaseName='Main' MainDatabase='true'><DataSources>"
             + "<DataSource DataSource='Shop' Type='ODBC' ConnectionString='Driver=SQLite3;Database=" + file + "'/>"
-            + "</DataSources></Database></Databases></DataEngine>";
+            + "</DataSources></Database></Databases>" + more + "</DataEngine>";
 
         [Fact]
         public void SqlHelpersTakeStatementsApart()

@@ -15,14 +15,14 @@ namespace ValteRel.Tests
             return folder;
         }
 
-        /// <summary>Loads a project with two users into a new proxy as "ann".</summary>
-        internal static SQProxy Load(string body = "", string attributes = "")
+        /// <summary>Loads a project with two users into a new proxy as "ann", with the data source given.</summary>
+        internal static SQProxy Load(string body = "", string attributes = "", string datasource = "")
         {
             SQProxy proxy = new SQProxy();
             string folder = Write("<Project ApplicationName='Sales' ShortApplicationName='SA' SerialNumber='SN-1' " + attributes + ">"
                 + "<Users><User UserName='ann' Password='pw' Administrator='true' License='1'/><User UserName='bob' Password='x' License='2'/></Users>"
                 + body + "</Project>");
-            if (!proxy.LoadProject(folder, "ann", "pw"))
+            if (!proxy.LoadProject(folder, "ann", "pw", datasource))
                 throw new InvalidOperationException(proxy.ErrorMessage);
             return proxy;
         }
