@@ -37,7 +37,7 @@ namespace LANRANIA
         public string TimeZoneDesc => TimeZoneInfo.Local.StandardName;
         public int TimeZoneOffset => (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalMinutes;
         public Users Users { get; } = new Users();
-        public Parameters Parameters { get; private set; } = new Parameters();
+        public Parameters Parameters { get; internal set; } = new Parameters();
         public Settings Settings { get; } = new Settings();
         public DataEngine DataEngine { get; } = new DataEngine();
         public ReportEngine ReportEngine { get; } = new ReportEngine();
@@ -63,19 +63,17 @@ namespace LANRANIA
 
         public void SetViewerLicenses(int licenses) => ViewerLicenses = licenses;
 
-        /// <summary>A reversible cipher: each character is shifted by the key's characters.</summary>
-        public string Encrypt(string text, string key) => Convert.ToBase64String(Encoding.UTF8.GetBytes(Shift(text, key, 1)));
+        /// <summary>A reversible cipher: each byte of the text is shifted by the key's bytes.</summary>
+        public string Encrypt(string text, string key) => Convert.ToBase64String(Shift(Encoding.UTF8.GetBytes(text), key, 1));
 
-        public string Decrypt(string text, string key) => Shift(Encoding.UTF8.GetString(Convert.FromBase64String(text)), key, -1);
+        public string Decrypt(string text, string key) => Encoding.UTF8.GetString(Shift(Convert.FromBase64String(text), key, -1));
 
-        private static string Shift(string text, string key, int direction)
+        private static byte[] Shift(byte[] bytes, string key, int direction)
         {
-            if (string.IsNullOrEmpty(key))
-                return text;
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-                chars[i] = (char)((chars[i] + direction * key[i % key.Length]) & 0xFFFF);
-            return new string(chars);
+            byte[] shifts = Encoding.UTF8.GetBytes(key ?? "");
+            for (int i = 0; i < bytes.Length && shifts.Length > 0; i++)
+                bytes[i] = (byte)(bytes[i] + direction * shifts[i % shifts.Length]);
+            return bytes;
         }
 
         public string GetINIValue(string file, string section, string entry) => GetINIValue(file, section, entry, "");
@@ -197,12 +195,6 @@ namespace LANRANIA
         }
 
         public void UpdateProgressBar(int percentage) => Log(percentage + "%");
-
-        internal void SetParameters(Parameters parameters)
-        {
-            Parameters = parameters;
-            Adopt(this);
-        }
 
         /// <summary>Called once project.xml is read.</summary>
         internal void Loaded()
@@ -332,6 +324,8 @@ namespace LANRANIA
         public ValueItem Add(string key, object value) => Add(new ValueItem { Key = key, Value = value });
 
         public override object AddItem(string value) => Add("", value);
+
+        internal List<object> Objects => List.Select(v => v.Value).ToList();
 
         internal Values Copy()
         {

@@ -33,7 +33,7 @@ namespace LANRANIA
                 return;
             App = app;
             foreach (PropertyInfo p in GetType().GetProperties(Members))
-                if (typeof(SQObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.Name != "App")
+                if (typeof(SQObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0)
                     (p.GetValue(this) as SQObject)?.Adopt(app);
             if (this is IEnumerable items)
                 foreach (SQObject item in items)
@@ -72,9 +72,9 @@ namespace LANRANIA
             return Add(item);
         }
 
-        public bool RemoveItem(int index) => Item(index) != null && List.Remove(Item(index));
+        public bool RemoveItem(int index) => List.Remove(Item(index));
 
-        public bool RemoveItem(string name) => Item(name) != null && List.Remove(Item(name));
+        public bool RemoveItem(string name) => List.Remove(Item(name));
 
         public void Clear() => List.Clear();
 

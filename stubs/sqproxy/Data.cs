@@ -272,7 +272,7 @@ namespace LANRANIA
         public string ValueType { get; set; }
         public Values Values { get; } = new Values();
 
-        public string Condition => ToSql(Values.List.Select(v => v.Value).ToList(), new List<object>());
+        public string Condition => ToSql(Values.Objects, new List<object>());
 
         public string Display =>
             FieldName + " " + (Operator ?? "").ToLower() + (Values.Count > 0 ? " " + string.Join(", ", Values.List) : "");
@@ -379,7 +379,7 @@ namespace LANRANIA
             try
             {
                 List<string> rows = new List<string>();
-                using (OdbcCommand command = Command(sqlStatement, values.List.Select(v => v.Value)))
+                using (OdbcCommand command = Command(sqlStatement, values.Objects))
                 using (OdbcDataReader reader = command.ExecuteReader())
                     while (reader.Read())
                         rows.Add(string.Join(",", Row(reader)));

@@ -28,7 +28,7 @@ namespace sqproxy
             set
             {
                 if (_app != null)
-                    _app.SetParameters((Parameters)value);
+                    _app.Parameters = (Parameters)value;
                 else
                     _parameters = value;
             }

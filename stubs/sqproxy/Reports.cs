@@ -94,10 +94,9 @@ namespace LANRANIA
                 || App.DataEngine.AppViews.All(v => v.Key != appView))
                 return false;
             int n = 1;
-            while (Find("New report " + n) != null)
+            while (AllReports.Any(r => r.ReportName == "New report " + n))
                 n++;
             App.Root.Reports.Add(new Report { ReportName = "New report " + n, ReportType = type, ID = AllReports.Max(r => (int?)r.ID) + 1 ?? 1 });
-            ErrorMessage = "";
             return true;
         }
 
@@ -301,7 +300,7 @@ namespace LANRANIA
                 return "";
             return "(" + Joined(conditions, f =>
             {
-                IList<object> values = f.Values.List.Select(v => v.Value).ToList();
+                IList<object> values = f.Values.Objects;
                 if (f.AskAtRunTime && asked.Count > 0)
                 {
                     string text = asked.Dequeue();
