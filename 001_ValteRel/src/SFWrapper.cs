@@ -324,11 +324,10 @@ namespace ValteRel
             string sRetVal = string.Empty;
             // Each Count read and each Item call is a separate late-bound round trip, so the cost
             // grows with collection size.
-            for (int i=0; i < this.Count; i++)
+            foreach (object oItem in this)
             {
-                object oItem = this.Item(i);
-                // A null item would throw here. Items are the raw COM objects, so the text comes
-                // from whatever ToString the runtime gives them, not from the typed wrappers.
+                // A null item would throw here. The enumerator of a typed collection yields its
+                // wrappers, so the text is each item's name.
                 sRetVal += oItem.ToString() + ',';
             }
             //strip the trailing comma
@@ -1265,20 +1264,16 @@ namespace ValteRel
             //appropriate size
             int cnt = (int)ReflectionService.GetProperty(sfCollection, "Count");
             //if the number of items is greater than zero allocate that many in the array
-            int size = (cnt > 0) ? cnt : 1;
-            // The array is sized to Count but never smaller than one. An empty collection
-            // therefore gives a one-element array, not an empty one, and callers cannot test
-            // Length == 0 for "nothing found".
-            string[] retval = new string[size]; //there'll always be at least one table
+            int size = (cnt > 0) ? cnt : 0;
+            // An empty collection gives an empty array, so callers can test Length == 0 for
+            // "nothing found".
+            string[] retval = new string[size];
 
             //run throught each item and copy it into the array.
             for (int i = 0; i < size; i++)
             {
-                // The COM collection is 1-based, so slot i reads item i + 1. When Count is zero
-                // the array still gets one slot and item 1 is still requested. What that call
-                // returns for an empty collection decides the result: an exception from the COM
-                // side, or a single entry holding whatever it hands back. A Count of 3 fills slots
-                // 0..2 from items 1..3.
+                // The COM collection is 1-based, so slot i reads item i + 1. A Count of 3 fills
+                // slots 0..2 from items 1..3.
                 retval[i] = (string)ReflectionService.CallMethod(sfCollection, "Item", i + 1); //the COM collection is 1-based
             }
             return retval;
@@ -1344,10 +1339,8 @@ namespace ValteRel
         /// <seealso cref="Values"/>
         public Values GetValuesForField(string FieldName, string Operator, Values Values)
         {
-            // Values.UnderlyingItem is read without a null check. Passing null for Values throws
-            // NullReferenceException here before the COM call, even though the remarks show
-            // Nothing being passed. Use the two-argument overload to omit it.
-            return new Values(ReflectionService.CallMethod(_comItem, "GetValuesForField", new object[3] { FieldName, Operator, Values.UnderlyingItem }));
+            // A null Values, as the remarks show, is handed on to COM as null.
+            return new Values(ReflectionService.CallMethod(_comItem, "GetValuesForField", new object[3] { FieldName, Operator, Values?.UnderlyingItem }));
         }
 
         /// <summary>Returns a values object either attached to a WHERE condition or as a parameter object.</summary>
@@ -1388,7 +1381,7 @@ namespace ValteRel
             // DataType is already a string, so ToString() returns its value unchanged. It throws
             // NullReferenceException when DataType is null, where the five-argument overload would
             // instead pass null through to COM.
-            return new Values(ReflectionService.CallMethod(_comItem, "GetValuesForParameter", new object[6] { Caption, DataType.ToString(), Length, Decimals, Operator, Values.UnderlyingItem }));
+            return new Values(ReflectionService.CallMethod(_comItem, "GetValuesForParameter", new object[6] { Caption, DataType.ToString(), Length, Decimals, Operator, Values?.UnderlyingItem }));
         }
 
         /// <summary>

@@ -42,8 +42,8 @@ namespace ValteRel
 
         public override string ToString()
         {
-            // A null Value throws here, since GetType is called on it.
-            if (Value.GetType() == typeof(DateTime))
+            // A null Value is not a DateTime and formats as an empty string below.
+            if (Value is DateTime)
             {
                 DateTime tempDate = (DateTime)Value;
 
@@ -67,7 +67,7 @@ namespace ValteRel
             }
             else
             {
-                return Value.ToString();
+                return Convert.ToString(Value);
             }
         }
     }

@@ -84,14 +84,14 @@ namespace LANRANIA
             return head + word + condition + sqlStatement.Substring(at);
         }
 
-        /// <summary>There is nobody to prompt: a new list holding copies of the given values.</summary>
+        /// <summary>There is nobody to prompt: a new list holding copies of the given values, if any.</summary>
         public Values GetValuesForField(string fieldName, string op) => new Values();
 
-        public Values GetValuesForField(string fieldName, string op, Values values) => values.Copy();
+        public Values GetValuesForField(string fieldName, string op, Values values) => values?.Copy() ?? new Values();
 
         public Values GetValuesForParameter(string caption, string dataType, int length, int decimals, string op) => new Values();
 
-        public Values GetValuesForParameter(string caption, string dataType, int length, int decimals, string op, Values values) => values.Copy();
+        public Values GetValuesForParameter(string caption, string dataType, int length, int decimals, string op, Values values) => values?.Copy() ?? new Values();
     }
 
     /// <summary>A list of strings with a one-based Item.</summary>

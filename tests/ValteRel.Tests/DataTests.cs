@@ -24,6 +24,7 @@ namespace ValteRel.Tests
                     engine.GetTablesFromSQLStatement("SELECT c.name FROM customer c INNER JOIN orders o ON c.id = o.cust"));
                 Assert.Equal("db.dbo", engine.GetTableFromSQLStatement("SELECT * FROM db.dbo.customer WHERE 1 = 1"));
                 Assert.Equal(new[] { "a", "ROUND(b, 2)", "c" }, engine.GetFieldsFromSQLStatement("SELECT a, ROUND(b, 2), c FROM t"));
+                Assert.Empty(engine.GetTablesFromSQLStatement("SELECT 1"));
                 Assert.Equal("SELECT a FROM t WHERE a = 1 ORDER BY a", engine.AddToWhere("SELECT a FROM t ORDER BY a", "a = 1"));
                 Assert.Equal("SELECT a FROM t WHERE b = 2 AND a = 1", engine.AddToWhere("SELECT a FROM t WHERE b = 2", "a = 1"));
                 Assert.Equal("SELECT a, b FROM t", engine.AddToFields("SELECT a FROM t", "b"));
@@ -64,6 +65,7 @@ namespace ValteRel.Tests
                 values.AddItem("b");
                 Assert.Equal("a,b", engine.GetValuesForField("customer.city", "IS ONE OF", values).ToString());
                 Assert.Equal(0, engine.GetValuesForParameter("City", "C", 20, 0, "EQUALS").Count);
+                Assert.Equal(0, engine.GetValuesForField("customer.city", "=", null).Count);
             }
         }
 
