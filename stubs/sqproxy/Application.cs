@@ -244,7 +244,6 @@ namespace LANRANIA
         public string Password { get; set; }
         public string Roles { get; set; }
         public string UserName { get; set; }
-        public override string ToString() => UserName;
     }
 
     public class Users : SQItems<User>
@@ -282,7 +281,6 @@ namespace LANRANIA
     {
         public string Name { get; set; }
         public object Value { get; set; }
-        public override string ToString() => Name;
     }
 
     public class Parameters : SQItems<Parameter>

@@ -117,7 +117,6 @@ namespace LANRANIA
         public string UserDefined { get; set; }
         public string Version { get; set; }
         public bool Virtual { get; set; }
-        public override string ToString() => Alias;
     }
 
     public class Tables : SQItems<Table>
@@ -163,8 +162,6 @@ namespace LANRANIA
             get { return _order ?? Parent.IndexOf(this) + 1; }
             set { _order = value; }
         }
-
-        public override string ToString() => FieldName;
     }
 
     public class FieldCollection<T> : SQItems<T> where T : Field, new()
@@ -201,7 +198,6 @@ namespace LANRANIA
         public string ParentTable { get; set; }
         public string Version { get; set; }
         public int Weight { get; set; }
-        public override string ToString() => JoinName;
     }
 
     public class Joins : SQItems<Join>
@@ -218,7 +214,6 @@ namespace LANRANIA
         public bool MainList { get; set; }
         public int Order { get; set; }
         public string ParentKey { get; set; }
-        public override string ToString() => Caption;
     }
 
     public class AppViews : SQItems<AppView>
@@ -232,7 +227,6 @@ namespace LANRANIA
         public string FieldName { get; set; }
         public string Heading { get; set; }
         public int Order { get; set; }
-        public override string ToString() => FieldName;
     }
 
     public class AppViewFields : SQItems<AppViewField>
@@ -313,8 +307,6 @@ namespace LANRANIA
             }
             return string.Format(template, FieldName, tokens[0], tokens[1], string.Join(", ", tokens.Take(used)));
         }
-
-        public override string ToString() => FieldName;
     }
 
     public class FilterConditions : SQItems<FilterCondition>
@@ -411,8 +403,6 @@ namespace LANRANIA
             for (int i = 0; i < reader.FieldCount; i++)
                 yield return Convert.ToString(reader.GetValue(i), CultureInfo.InvariantCulture);
         }
-
-        public override string ToString() => DatabaseName;
     }
 
     public class Databases : SQItems<Database>
@@ -496,8 +486,6 @@ namespace LANRANIA
             ConnectionHandle = 0;
             return true;
         }
-
-        public override string ToString() => Name;
     }
 
     public class DataSources : SQItems<DataSourceItem>

@@ -133,8 +133,6 @@ namespace LANRANIA
                     report.ID = ++reports;
             }
         }
-
-        public override string ToString() => FolderName;
     }
 
     public class Folders : SQItems<Folder>
@@ -319,7 +317,6 @@ namespace LANRANIA
         private static string Cell(string value, string format) =>
             format == "CSV" && value.IndexOfAny(new[] { ',', '"', '\n' }) >= 0 ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
 
-        public override string ToString() => ReportName;
     }
 
     public class Reports : SQItems<Report>
@@ -372,7 +369,6 @@ namespace LANRANIA
         public string FieldName { get; set; }
         public bool Group { get; set; }
         public int Order { get; set; }
-        public override string ToString() => FieldName;
     }
 
     public class Sorts : SQItems<Sort>
@@ -386,7 +382,6 @@ namespace LANRANIA
         public string Table1 { get; set; }
         public string Table2 { get; set; }
         public string JoinType { get; set; }
-        public override string ToString() => Name;
     }
 
     public class CustomJoins : SQItems<CustomJoin>

@@ -26,7 +26,7 @@ namespace ValteRel.Tests
                 Assert.Null(users.Item(2));
                 Assert.Null(users.Item("nobody"));
                 Assert.Throws<ArgumentOutOfRangeException>(() => users[2]);
-                Assert.Equal("ann,bob", new SQCollection(users.UnderlyingItem).ToString());
+                Assert.Equal("ann,bob", users.ToString());
                 Assert.Equal(new[] { "ann", "bob" }, users.Cast<User>().Select(u => u.UserName));
 
                 Assert.True(users.RemoveItem(0));
