@@ -414,15 +414,14 @@ namespace ValteRel
         }
         public bool SetOutputToFile(string FileName, string Type)
         {
-            // The cast is redundant; the overload already returns bool. An empty subtype is passed
-            // through.
-            return (bool)this.SetOutputToFile(FileName, Type, "");
+            // An empty subtype is passed through.
+            return this.SetOutputToFile(FileName, Type, "");
         }
         public bool SetOutputToFile(string FileName)
         {
             // Both type and subtype are passed as empty strings, leaving the choice to the
             // automation object.
-            return (bool)this.SetOutputToFile(FileName, "", "");
+            return this.SetOutputToFile(FileName, "", "");
         }
         public bool ShowTotalsInGroupHeader
         {

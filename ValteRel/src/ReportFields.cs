@@ -20,7 +20,7 @@ namespace ValteRel
         }
         public ReportField AddItem(ReportField Item)
         {
-            return new ReportField(base.AddItem((Field)Item).UnderlyingItem);
+            return new ReportField(base.AddItem(Item).UnderlyingItem);
         }
         public new ReportField Item(string itemName)
         {
