@@ -50,8 +50,7 @@ namespace ValteRel
 		/// </returns>
 		public new DataSource Item( string itemName )
 		{
-			object result = null;
-			result = base.Item(itemName);
+			object result = base.Item(itemName);
 
 			// The COM side can report a missing item as DBNull as well as null; both map to null
 			// here.
@@ -75,8 +74,7 @@ namespace ValteRel
 		/// </returns>
 		public new DataSource Item( int index )
 		{
-			object obj = null;
-			obj = base.Item(index);
+			object obj = base.Item(index);
 
 			if ( obj != null && obj != System.DBNull.Value )
 			{

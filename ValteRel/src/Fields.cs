@@ -69,8 +69,7 @@ namespace ValteRel
 		/// </returns>
 		public new Field Item( string itemName )
 		{
-			object result = null;
-			result = base.Item(itemName);
+			object result = base.Item(itemName);
 
 			// Both null and DBNull from the COM lookup are treated as not found.
 			if ( result != null && result != System.DBNull.Value )
@@ -94,8 +93,7 @@ namespace ValteRel
 		public new Field Item( int index )
 		{
 
-			object obj = null;
-			obj = base.Item(index);
+			object obj = base.Item(index);
 
 			if ( obj != null && obj != System.DBNull.Value )
 			{

@@ -51,8 +51,7 @@ namespace ValteRel
 		/// </returns>
 		public new FilterCondition Item( string itemName )
 		{
-			object result = null;
-			result = base.Item(itemName);
+			object result = base.Item(itemName);
 
 			// A missing name comes back as null or DBNull; both give null.
 			if ( result != null && result != System.DBNull.Value )
@@ -77,8 +76,7 @@ namespace ValteRel
 		/// </returns>
 		public new FilterCondition Item( int index )
 		{
-			object result = null;
-			result = base.Item(index);
+			object result = base.Item(index);
 
 			if ( result != null && result != System.DBNull.Value )
 			{

@@ -28,8 +28,7 @@ namespace ValteRel
 		/// </returns>
 		public new Folder Item( string itemName )
 		{
-			object result = null;
-			result = base.Item(itemName);
+			object result = base.Item(itemName);
 
 			// A miss returns null whether the COM side gives null or DBNull.
 			if ( result != null && result != System.DBNull.Value )
@@ -55,8 +54,7 @@ namespace ValteRel
 		public new Folder Item( int index )
 		{
 
-			object obj = null;
-			obj = base.Item(index);
+			object obj = base.Item(index);
 
 			if ( obj != null && obj != System.DBNull.Value )
 			{

@@ -41,8 +41,7 @@ namespace ValteRel
 		/// </returns>
 		public new Join Item( string itemName )
 		{
-			object result = null;
-			result = base.Item(itemName);
+			object result = base.Item(itemName);
 
 			// A miss comes back as null or DBNull; both give null.
 			if ( result != null && result != System.DBNull.Value )
@@ -68,8 +67,7 @@ namespace ValteRel
 		public new Join Item( int index )
 		{
 
-			object obj = null;
-			obj = base.Item(index);
+			object obj = base.Item(index);
 
 			if ( obj != null && obj != System.DBNull.Value )
 			{

@@ -80,8 +80,7 @@ namespace ValteRel
         }
         public Parameter Item(string ItemName) 
         {
-            Object o = null;
-            o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ ItemName});
+            Object o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ ItemName});
             
             if (o != null & o != DBNull.Value)
                 return new Parameter(o);
@@ -90,10 +89,9 @@ namespace ValteRel
         }
         public Parameter Item(int Index) 
         {//Adjust for Zero index
-            Object o = null;
             // The underlying collection counts from 1, so index 0 maps to item 1. Callers must not
             // add the offset a second time.
-            o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ Index + 1 });
+            Object o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ Index + 1 });
             
             if (o != null & o != DBNull.Value)
                 return new Parameter(o);

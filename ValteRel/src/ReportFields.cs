@@ -24,11 +24,10 @@ namespace ValteRel
         }
         public new ReportField Item(string itemName)
         {
-            Object o = null;
             // The base lookup gives null for a missing field, so it is checked before its
             // UnderlyingItem is read.
             Field f = base.Item(itemName);
-            o = f == null ? null : f.UnderlyingItem;
+            Object o = f == null ? null : f.UnderlyingItem;
 
             if (o != null & o != DBNull.Value)
                 return new ReportField(o);
@@ -37,9 +36,8 @@ namespace ValteRel
         }
         public new ReportField Item(int index)
         {
-            Object o = null;
             Field f = base.Item(index);
-            o = f == null ? null : f.UnderlyingItem;
+            Object o = f == null ? null : f.UnderlyingItem;
 
             if (o != null & o != DBNull.Value)
                 return new ReportField(o);

@@ -16,8 +16,7 @@ namespace ValteRel
         }
         public new Report Item(string itemName)
         {
-            Object o = null;
-            o = base.Item(itemName);
+            Object o = base.Item(itemName);
 
             // Null and DBNull both mean the report was not found, and the method returns null.
             if (o != null & o != DBNull.Value)
@@ -27,8 +26,7 @@ namespace ValteRel
         }
         public new Report Item(int index)
         {
-            Object o = null;
-            o = base.Item(index);
+            Object o = base.Item(index);
 
             if (o != null & o != DBNull.Value)
                 return new Report(o);

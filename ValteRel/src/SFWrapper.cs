@@ -376,8 +376,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an AppView object.</remarks>
         public AppView Item(string itemName)
         {
-            object oItem = null;
-            oItem = base.Item(itemName);
+            object oItem = base.Item(itemName);
             // COM can report a missing item as null or as DBNull, so both map to a null result
             // instead of a wrapper around nothing.
             if (oItem != null && oItem != DBNull.Value)
@@ -393,8 +392,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an AppView object.</remarks>
         public AppView Item(int index)
         {
-            object oItem = null;
-            oItem = base.Item(index);
+            object oItem = base.Item(index);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new AppView(oItem);
@@ -571,8 +569,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an AppViewField object.</remarks>
         public AppViewField Item(string itemName)
         {
-            object oItem = null;
-            oItem = base.Item(itemName);
+            object oItem = base.Item(itemName);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new AppViewField(oItem);
@@ -586,8 +583,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an AppViewField object.</remarks>
         public AppViewField Item(int index)
         {
-            object oItem = null;
-            oItem = base.Item(index);
+            object oItem = base.Item(index);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new AppViewField(oItem);
@@ -729,10 +725,9 @@ namespace ValteRel
         /// </summary>
         public override string ToString()
         {
-            string sRetVal = string.Empty;
-            // The first assignment is overwritten at once. The output always has the outer values
-            // element; an empty list gives "<values></values>".
-            sRetVal = "<values>";
+            // The output always has the outer values element; an empty list gives
+            // "<values></values>".
+            string sRetVal = "<values>";
             foreach (Values oValue in _values)
             {
                 // Each Values object is inserted with its own ToString() and nothing is escaped.
@@ -771,8 +766,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an CustomJoin object.</remarks>
         public CustomJoin Item(string itemName)
         {
-            object oItem = null;
-            oItem = base.Item(itemName);
+            object oItem = base.Item(itemName);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new CustomJoin(oItem);
@@ -786,8 +780,7 @@ namespace ValteRel
         //! <remarks>Overridden to return an CustomJoin object.</remarks>
         public CustomJoin Item(int index)
         {
-            object oItem = null;
-            oItem = base.Item(index);
+            object oItem = base.Item(index);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new CustomJoin(oItem);
@@ -917,8 +910,7 @@ namespace ValteRel
         //! <remarks>Overridden to return&nbsp;a Database object.</remarks>
         public Database Item(string itemName)
         {
-            object oItem = null;
-            oItem = base.Item(itemName);
+            object oItem = base.Item(itemName);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new Database(oItem);
@@ -932,8 +924,7 @@ namespace ValteRel
         //! <remarks>Overridden to return&nbsp;a Database object.</remarks>
         public Database Item(int index)
         {
-            object oItem = null;
-            oItem = base.Item(index);
+            object oItem = base.Item(index);
             if (oItem != null && oItem != DBNull.Value)
             {
                 return new Database(oItem);

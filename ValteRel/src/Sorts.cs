@@ -25,8 +25,7 @@ namespace ValteRel
 
         public new Sort Item(string itemName)
         {
-            object obj = null;
-            obj = base.Item(itemName);
+            object obj = base.Item(itemName);
 
             // The base lookup can yield null or DBNull for a missing entry; both map to null.
             if (obj != null && obj != DBNull.Value)
@@ -37,8 +36,7 @@ namespace ValteRel
 
         public new Sort Item(int index)
         {
-            object obj = null;
-            obj = base.Item(index);
+            object obj = base.Item(index);
             if (obj != null && obj != DBNull.Value)
                 return new Sort(obj);
             else

@@ -29,8 +29,7 @@ namespace ValteRel
         public new Table Item(string itemName)
         {
             {
-                object obj = null;
-                obj = base.Item(itemName);
+                object obj = base.Item(itemName);
 
                 // A missing name yields null or DBNull from the base lookup; both become null
                 // here.
@@ -43,8 +42,7 @@ namespace ValteRel
 
         public new Table Item(int index)
         {
-            object obj = null;
-            obj = base.Item(index);
+            object obj = base.Item(index);
             if (obj != null && obj != DBNull.Value)
                 return new Table(obj);
             else

@@ -66,8 +66,7 @@ namespace ValteRel
 
         public new User Item(string itemName)
         {
-            object obj = null;
-            obj = base.Item(itemName);
+            object obj = base.Item(itemName);
             // A missing user yields null or DBNull from the base lookup; both become null.
             if (obj != null && obj != DBNull.Value)
                 return new User(obj);
@@ -77,8 +76,7 @@ namespace ValteRel
 
         public new User Item(int index)
         {
-            object obj = null;
-            obj = base.Item(index);
+            object obj = base.Item(index);
 
             if (obj != null && obj != DBNull.Value)
                 return new User(obj);
