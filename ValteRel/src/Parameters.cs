@@ -82,7 +82,7 @@ namespace ValteRel
         {
             Object o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ ItemName});
             
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new Parameter(o);
             else
                 return null;
@@ -93,7 +93,7 @@ namespace ValteRel
             // add the offset a second time.
             Object o = ReflectionService.CallMethod(_comItem, "Item", new object[]{ Index + 1 });
             
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new Parameter(o);
             else
                 return null;

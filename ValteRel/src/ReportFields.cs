@@ -29,7 +29,7 @@ namespace ValteRel
             Field f = base.Item(itemName);
             Object o = f == null ? null : f.UnderlyingItem;
 
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new ReportField(o);
             else
                 return null;
@@ -39,7 +39,7 @@ namespace ValteRel
             Field f = base.Item(index);
             Object o = f == null ? null : f.UnderlyingItem;
 
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new ReportField(o);
             else
                 return null;

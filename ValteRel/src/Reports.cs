@@ -19,7 +19,7 @@ namespace ValteRel
             Object o = base.Item(itemName);
 
             // Null and DBNull both mean the report was not found, and the method returns null.
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new Report(o);
             else
                 return null;
@@ -28,7 +28,7 @@ namespace ValteRel
         {
             Object o = base.Item(index);
 
-            if (o != null & o != DBNull.Value)
+            if (o != null && o != DBNull.Value)
                 return new Report(o);
             else
                 return null;
